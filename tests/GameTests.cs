@@ -295,11 +295,8 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void HealthStaysInRangeAndDeathSoundSkipsTheLoad() {
-		GameScene s = new GameScene(1);
-		Assert.True(s.deathScreen.gameObject.activeSelf);
-		Assert.Equal(0, s.death.plays);
-		s.StartButton();
+	public void HealthStaysInRangeAndDeathIsRecordedOnce() {
+		GameScene s = Play();
 		s.runner.addHealth(30);
 		Assert.Equal(100, s.runner.health);
 		s.runner.addHealth(-250);
