@@ -71,18 +71,17 @@ public class GameTests {
 		s.loop.enemyWaitDiv = 0.5f;
 		var seen = new HashSet<Target>();
 		var times = new List<float>();
-		int balls = 0;
-		var ballsSeen = new HashSet<BallPhysics>();
+		var balls = new HashSet<BallPhysics>();
 		for(int i = 0; i < 20 * 60; i++) {
 			s.Wait(Frame);
 			foreach(Target t in All<Target>(s).Where(seen.Add)) times.Add(Time.time);
-			balls += All<BallPhysics>(s).Count(ballsSeen.Add);
+			balls.UnionWith(All<BallPhysics>(s));
 		}
 		var gaps = times.Zip(times.Skip(1), (a, b) => b - a).ToList();
 		Assert.InRange(times.Count, 5, 8);
 		Assert.All(gaps, g => Assert.InRange(g, 2.5f - Frame, 3.5f + Frame));
 		Assert.True(gaps.Max() - gaps.Min() > 0.1f);
-		Assert.InRange(balls, 30, 60);
+		Assert.InRange(balls.Count, 30, 60);
 
 		s = Play(0.05f);
 		s.Wait(7);
