@@ -9,7 +9,7 @@ public class Target : MonoBehaviour {
 	public void OnTriggerEnter2D(Collider2D other) {
 		var ball = other.gameObject.GetComponent<BallPhysics>();
 		// Balls that were only thrown in and not yet kicked pass through enemies.
-		if(ball == null || !ball.GetComponent<BallPhysics>().canHarmEnemies) {
+		if(ball == null || !ball.canHarmEnemies) {
 			return;
 		}
 		
