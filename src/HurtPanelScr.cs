@@ -25,9 +25,5 @@ public class HurtPanelScr : MonoBehaviour {
 		// until Update stops at 0.4 s.
 		c.a = (endAlpha - initAlpha) * timer/ transTime + initAlpha;
 		i.color = c;
-
-		if(timer > transTime) {
-			return;
-		} 
 	}
 }
